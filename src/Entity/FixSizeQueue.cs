@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+
+namespace RenroTec.Entity
+{
+    /// <summary>
+    /// Bounded queue that drops the oldest item to make room for a new one.
+    /// </summary>
+    public class FixSizeQueue<T> : Queue<T>
+    {
+        private int length = 1;
+        public FixSizeQueue(int length) : base(length)
+        {
+            this.length = length;
+        }
+       
+        /// <summary>
+        /// This hides Queue&lt;T&gt;.Enqueue instead of overriding it, so a call through a
+        /// Queue&lt;T&gt; reference skips the size limit. When length is 0 the first Enqueue
+        /// throws, because Dequeue runs on an empty queue.
+        /// </summary>
+        public void Enqueue(T item)
+        {
+            if (Count == length)
+            {
+                Dequeue();
+            }
+            base.Enqueue(item);
+        }
+    }
+
+    
+}
