@@ -9,7 +9,8 @@ namespace RenroTec.Controls
     public partial class SocketEditor : UserControl
     {
         /// <summary>
-        /// The markup holds only the SocketSwitch toggle, and this class adds no logic to it.
+        /// The markup binds the service's settings and the SocketSwitch toggle; this class adds no
+        /// logic to them.
         /// </summary>
         public SocketEditor()
         {

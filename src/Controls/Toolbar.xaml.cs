@@ -22,5 +22,13 @@ namespace RenroTec.Controls
         {
             Trace.WriteLine("Toolbar_Loaded ");
         }
+
+        /// <summary>
+        /// 打开关于对话框
+        /// </summary>
+        private void About_Click(object sender, RoutedEventArgs e)
+        {
+            HandyControl.Controls.Dialog.Show<Dialog.About>();
+        }
     }
 }

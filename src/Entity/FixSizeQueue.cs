@@ -15,12 +15,12 @@ namespace RenroTec.Entity
        
         /// <summary>
         /// This hides Queue&lt;T&gt;.Enqueue instead of overriding it, so a call through a
-        /// Queue&lt;T&gt; reference skips the size limit. When length is 0 the first Enqueue
-        /// throws, because Dequeue runs on an empty queue.
+        /// Queue&lt;T&gt; reference skips the size limit. A queue of length 0 keeps just the
+        /// newest item.
         /// </summary>
         public void Enqueue(T item)
         {
-            if (Count == length)
+            if (Count > 0 && Count >= length)
             {
                 Dequeue();
             }

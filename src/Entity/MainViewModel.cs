@@ -1,6 +1,7 @@
 using HandyControl.Controls;
 using HandyControl.Tools;
 using HandyControl.Tools.Extension;
+using log4net;
 using Newtonsoft.Json;
 using RenroTec.Controls;
 using RenroTec.Utils;
@@ -435,7 +436,7 @@ namespace RenroTec.Entity
             {
                 return new RelayCommand((sender) =>
                 {
-
+                    RefreshWindowList();
                 });
             }
         }
@@ -515,8 +516,12 @@ namespace RenroTec.Entity
         /// </summary>
         private static MainViewModel _vm;
 
+        private ILog logger = LogManager.GetLogger(typeof(MainViewModel));
+
         public MainViewModel()
         {
+            SocketLogs = new ObservableCollection<SocketEventArgs>();
+            SocketManager.MessageReceived += SocketManager_MessageReceived;
             // After the config is loaded, any missing nested settings are filled in so that
             // bindings and resetWindowSize never meet a null.
             Config = ConfigUtils.LoadConfig();
@@ -541,6 +546,42 @@ namespace RenroTec.Entity
             Config.resetWindowSize();
             // Window sizes are worked out again every time the integrate-mode values change.
             Config.WorkAsIntegrateValueChanged += Config_WorkAsIntegrateValueChanged;
+            if (Config.SocketAutoStart)
+            {
+                SocketCommand.Execute(true);
+            }
+        }
+
+        /// <summary>
+        /// Each line from a queuing machine is one LedMessage in JSON. On the UI thread it is added
+        /// to SocketLogs while the socket log dialog is open, and shown through AddMeassage; a line
+        /// that is no such message is logged and skipped.
+        /// </summary>
+        private void SocketManager_MessageReceived(object sender, SocketEventArgs e)
+        {
+            Application.Current?.Dispatcher.BeginInvoke((Action)(() =>
+            {
+                if (SocketLogDialog != null && !SocketLogDialog.IsClosed)
+                {
+                    SocketLogs.Add(e);
+                }
+                LedMessage message;
+                try
+                {
+                    message = JsonUtils.JsonDeserialize<LedMessage>(e.Message) ?? throw new JsonException("空消息");
+                }
+                catch (Exception ex)
+                {
+                    logger.Warn($"无法解析的消息({e.Client})：{e.Message}", ex);
+                    return;
+                }
+                message.ReceivedTime = DateTime.Now;
+                if (message.VirtualWindow == null)
+                {
+                    message.VirtualWindow = Config.IntegrateWindow;
+                }
+                AddMeassage(message);
+            }));
         }
 
         private void Config_WorkAsIntegrateValueChanged(object sender, EventArgs e)

@@ -9,7 +9,7 @@ namespace RenroTec.Utils
     /// <summary>
     /// Helpers for walking the WPF visual tree to find typed children and ancestors.
     /// </summary>
-    class VisualUtils
+    static class VisualUtils
     {
         // 查找方法
         public enum FindChildrenMode
@@ -178,7 +178,7 @@ namespace RenroTec.Utils
         /// The predicate runs only on non-null matches, in LAYER order, and the search stops at the
         /// first true result.
         /// </summary>
-        public static T FirstChild<T>(DependencyObject visual, Func<T, bool> test) where T : FrameworkElement
+        public static T FirstChild<T>(this DependencyObject visual, Func<T, bool> test) where T : FrameworkElement
         {
             if (visual == null)
                 return default(T);

@@ -17,7 +17,7 @@ namespace RenroTec.Controls.Editors
             {
                 fonts.Add(font.Source);
             }
-            return new ComboBox()
+            return new System.Windows.Controls.ComboBox()
             {
                 IsReadOnly = propertyItem.IsReadOnly,
                 ItemsSource = fonts,

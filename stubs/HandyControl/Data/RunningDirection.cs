@@ -1,0 +1,9 @@
+// Stand-in for HandyControl: the direction a running animation takes.
+namespace HandyControl.Data
+{
+    public enum RunningDirection
+    {
+        Forward,
+        Backward,
+    }
+}
