@@ -124,7 +124,7 @@ namespace RenroTec.Utils
                         }
                         var text = Encoding.UTF8.GetString(line.GetBuffer(), 0, (int)line.Length);
                         line.SetLength(0);
-                        MessageReceived?.Invoke(null, new SocketEventArgs(endpoint, text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text));
+                        MessageReceived?.Invoke(null, new SocketEventArgs(endpoint, text.EndsWith("\r", StringComparison.Ordinal) ? text.Substring(0, text.Length - 1) : text));
                     }
                 }
             }

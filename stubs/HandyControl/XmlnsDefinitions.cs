@@ -2,4 +2,3 @@
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("https://handyorg.github.io/handycontrol", "HandyControl.Controls")]
-[assembly: XmlnsPrefix("https://handyorg.github.io/handycontrol", "hc")]

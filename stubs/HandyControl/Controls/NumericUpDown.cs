@@ -41,7 +41,7 @@ namespace HandyControl.Controls
             var control = (NumericUpDown)d;
             control.Text = ((double)e.NewValue).ToString(CultureInfo.CurrentCulture);
             BindingOperations.GetBindingExpression(control, ValueProperty)?.UpdateSource();
-            control.ValueChanged?.Invoke(control, new FunctionEventArgs<double>((double)e.NewValue));
+            control.ValueChanged?.Invoke(control, new FunctionEventArgs<double>());
         }
 
         protected override void OnPreviewKeyDown(KeyEventArgs e)

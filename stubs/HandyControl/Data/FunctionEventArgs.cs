@@ -1,15 +1,9 @@
-// Stand-in for HandyControl: event data that carries one value.
+// Stand-in for HandyControl: the data of NumericUpDown.ValueChanged, which the program does not read.
 namespace HandyControl.Data
 {
     using System;
 
     public class FunctionEventArgs<T> : EventArgs
     {
-        public FunctionEventArgs(T info)
-        {
-            Info = info;
-        }
-
-        public T Info { get; }
     }
 }
