@@ -55,8 +55,10 @@ namespace RenroTec
             }
             catch (Exception ex)
             {
-                // Startup failures are only logged. No window or message is shown.
+                // Startup failures are logged and shown, and the program closes.
                 logger.Error(ex);
+                HandyControl.Controls.MessageBox.Show(ex.Message, "错误", MessageBoxButton.OK, MessageBoxImage.Error);
+                this.Shutdown();
             }
         }
 
@@ -127,8 +129,8 @@ namespace RenroTec
             }
 
             // Runs even when reporting the error failed, so the program always closes after an
-            // unhandled exception.
-            Current.Shutdown();
+            // unhandled exception. Shutdown must run on the UI thread.
+            this.Dispatcher.Invoke(() => Current.Shutdown());
         }
 
         /// <summary>

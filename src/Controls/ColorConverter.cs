@@ -8,13 +8,13 @@ namespace RenroTec.Controls
     public class ColorConverter : IValueConverter
     {
         /// <summary>
-        /// Accepts a colour string (hex or named) or a Color, and anything else, including null,
-        /// gives a black brush. A string that fails to parse throws.
+        /// Accepts a colour string (hex or named) or a Color, and anything else, including null
+        /// and an empty string, gives a black brush. A string that fails to parse throws.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             Color color = Colors.Black;
-            if (value is string)
+            if (value is string && !string.IsNullOrEmpty((string)value))
             {
                 color = (Color)System.Windows.Media.ColorConverter.ConvertFromString(System.Convert.ToString(value));
             }
@@ -44,7 +44,8 @@ namespace RenroTec.Controls
         {
             // Channel sum above 400 (out of 765) counts as light and gets black, e.g. 200,200,200
             // sums to 600.
-            Color color = (Color)System.Windows.Media.ColorConverter.ConvertFromString(System.Convert.ToString(value));
+            // A null or empty value counts as black, as in ColorConverter.
+            Color color = string.IsNullOrEmpty(System.Convert.ToString(value)) ? Colors.Black : (Color)System.Windows.Media.ColorConverter.ConvertFromString(System.Convert.ToString(value));
             var total = color.R + color.G + color.B;
             if (total > 400)
             {

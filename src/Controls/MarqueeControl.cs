@@ -114,7 +114,7 @@ namespace RenroTec.Controls
             double ContentHeight = ContentElement.ActualHeight > 0 ? ContentElement.ActualHeight : ContentElement.Height;
             // Nothing is animated until both content and control have a size; Loaded and
             // SizeChanged call back in later.
-            if (ContentWidth == 0 || this.ActualHeight == 0)
+            if (ContentWidth == 0 || this.ActualWidth == 0)
             {
                 return;
             }

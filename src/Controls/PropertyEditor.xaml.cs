@@ -24,7 +24,7 @@ namespace RenroTec.Controls
         /// Unset blocks read as WindowNumber.
         /// </summary>
         public static readonly DependencyProperty BlockTypeProperty =
-            DependencyProperty.Register("BlockTypeProperty",
+            DependencyProperty.Register("BlockType",
                                                                             typeof(BlockType),
                                                                             typeof(PropertyEditor),
                                                                             new PropertyMetadata(BlockType.WindowNumber)

@@ -415,13 +415,13 @@ namespace RenroTec.Entity
                 return new RelayCommand((sender) =>
                 {
                     // The test tool is looked up only under the 32-bit Program Files folder; its
-                    // folder is passed to the process as the argument string.
+                    // folder is passed to the process as one quoted argument.
                     string ledTester = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFilesX86);
                     string testToolFolder = Path.Combine(ledTester, @"QueuingSystem\Clients\LedTester");
                     string testToolPath = Path.Combine(testToolFolder, "LedTester.exe");
                     if (File.Exists(testToolPath))
                     {
-                        Process.Start(testToolPath, testToolFolder);
+                        Process.Start(testToolPath, $"\"{testToolFolder}\"");
                     }
                     else
                     {

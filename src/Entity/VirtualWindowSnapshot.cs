@@ -124,7 +124,7 @@ namespace RenroTec.Entity
             // With a null source the viewport and size stay empty, so Snapshot stays null too.
             if (source != null)
             {
-                Viewport = new Rect(0, 0, source.Width, source.Height);
+                Viewport = new Rect(0, 0, source.PixelWidth, source.PixelHeight);
                 OriginalSize = new Size(source.Width, source.Height);
             }
 

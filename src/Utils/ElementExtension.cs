@@ -37,12 +37,14 @@ namespace RenroTec.Utils
             {
                 return null;
             }
-            // Fractional sizes round up, so 100.2 x 50.7 becomes a 101 x 51 pixel target and no
-            // edge is clipped.
+            // The pixel size is the DIP size scaled by DPI / 96. Fractional sizes round up, so at
+            // 96 DPI 100.2 x 50.7 becomes a 101 x 51 pixel target and no edge is clipped.
+            var dpiX = DeviceHelper.PixelsPerInch(System.Windows.Controls.Orientation.Horizontal);
+            var dpiY = DeviceHelper.PixelsPerInch(System.Windows.Controls.Orientation.Vertical);
             var blob = new RenderTargetBitmap(
-               (int)Math.Ceiling(width), (int)Math.Ceiling(height),
-                DeviceHelper.PixelsPerInch(System.Windows.Controls.Orientation.Horizontal),
-                DeviceHelper.PixelsPerInch(System.Windows.Controls.Orientation.Vertical),
+               (int)Math.Ceiling(width * dpiX / 96), (int)Math.Ceiling(height * dpiY / 96),
+                dpiX,
+                dpiY,
               System.Windows.Media.PixelFormats.Pbgra32);
             // Painting through a VisualBrush into a fresh DrawingVisual places the content at the
             // origin, so the element's own offset and transforms are left out of the image.

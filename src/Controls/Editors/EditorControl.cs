@@ -10,7 +10,7 @@ namespace RenroTec.Controls.Editors
     public class EditorControl : UserControl
     {
         public static readonly DependencyProperty IsReadOnlyProperty =
-            DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(SizeInput), new PropertyMetadata(false));
+            DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(EditorControl), new PropertyMetadata(false));
         public bool IsReadOnly
         {
             get => (bool)GetValue(IsReadOnlyProperty);

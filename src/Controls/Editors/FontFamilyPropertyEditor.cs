@@ -26,7 +26,7 @@ namespace RenroTec.Controls.Editors
 
         public override DependencyProperty GetDependencyProperty()
         {
-            return SizeInput.ValueProperty;
+            return System.Windows.Controls.ComboBox.TextProperty;
         }
     }
 }
