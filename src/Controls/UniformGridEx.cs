@@ -10,7 +10,6 @@ namespace RenroTec.Controls
     /// </summary>
     public class UniformGridEx : UniformGrid
     {
-        // Fields
         private int _columns;
         private int _rows;
 
@@ -45,7 +44,6 @@ namespace RenroTec.Controls
         }
 
 
-        // Methods
         protected override Size MeasureOverride(Size constraint)
         {
             // Rows and columns are computed here and cached, and ArrangeOverride reuses these
@@ -53,7 +51,7 @@ namespace RenroTec.Controls
             this.UpdateComputedValues();
             // Each child is offered an equal cell of the space; an infinite constraint stays
             // infinite per cell.
-            Size size = new Size(constraint.Width / (double)this._columns, constraint.Height / (double)this._rows);
+            Size size = new Size(constraint.Width / this._columns, constraint.Height / this._rows);
             double width = 0.0;
             double height = 0.0;
             foreach (UIElement element in base.InternalChildren)
@@ -102,34 +100,34 @@ namespace RenroTec.Controls
             {
                 // Only visible children count, and with none a single cell is assumed so later
                 // divisions never use 0.
-                int num3 = 0;
-                int num2 = 0;
+                int visibleCount = 0;
+                int i = 0;
                 int count = base.InternalChildren.Count;
-                while (num2 < count)
+                while (i < count)
                 {
-                    if (base.InternalChildren[num2].Visibility != Visibility.Collapsed)
+                    if (base.InternalChildren[i].Visibility != Visibility.Collapsed)
                     {
-                        num3++;
+                        visibleCount++;
                     }
-                    num2++;
+                    i++;
                 }
-                if (num3 == 0)
+                if (visibleCount == 0)
                 {
-                    num3 = 1;
+                    visibleCount = 1;
                 }
                 if (this._rows == 0)
                 {
                     if (this._columns > 0)
                     {
                         // Ceiling division, e.g. 7 items in 3 columns gives 3 rows.
-                        this._rows = (num3 + this.FirstColumn + (this._columns - 1)) / this._columns;
+                        this._rows = (visibleCount + this.FirstColumn + (this._columns - 1)) / this._columns;
                     }
                     else
                     {
                         // With neither count set, this takes the smallest square that fits, e.g.
                         // 10 items gives 4×4.
-                        this._rows = (int)System.Math.Sqrt((double)num3);
-                        if ((this._rows * this._rows) < num3)
+                        this._rows = (int)System.Math.Sqrt(visibleCount);
+                        if ((this._rows * this._rows) < visibleCount)
                         {
                             this._rows++;
                         }
@@ -139,7 +137,7 @@ namespace RenroTec.Controls
                 else if (this._columns == 0)
                 {
                     // Ceiling division, e.g. 7 items in 2 rows gives 4 columns.
-                    this._columns = (num3 + (this._rows - 1)) / this._rows;
+                    this._columns = (visibleCount + (this._rows - 1)) / this._rows;
                 }
             }
         }
@@ -150,11 +148,11 @@ namespace RenroTec.Controls
         protected override Size ArrangeOverride(Size arrangeSize)
         {
             // Uses the counts cached by the last measure pass.
-            Rect finalRect = new Rect(0.0, 0.0, arrangeSize.Width / (double)this._columns, arrangeSize.Height / (double)this._rows);
+            Rect finalRect = new Rect(0.0, 0.0, arrangeSize.Width / this._columns, arrangeSize.Height / this._rows);
             double height = finalRect.Height;
             double width = finalRect.Width;
-            double num4 = arrangeSize.Width;
-            double num5 = arrangeSize.Height;
+            double arrangeWidth = arrangeSize.Width;
+            double arrangeHeight = arrangeSize.Height;
             if (Orientation == System.Windows.Controls.Orientation.Horizontal)
             {
                 foreach (UIElement element in base.InternalChildren)
@@ -167,7 +165,7 @@ namespace RenroTec.Controls
                         finalRect.X += width;
                         // The 1-pixel margin still wraps when summed cell sizes fall just short,
                         // e.g. three cells of 100/3 adding to 99.999….
-                        if (finalRect.X >= (num4 - 1d))
+                        if (finalRect.X >= (arrangeWidth - 1d))
                         {
                             finalRect.Y += height;
                             finalRect.X = 0.0;
@@ -184,7 +182,7 @@ namespace RenroTec.Controls
                     if (element.Visibility != Visibility.Collapsed)
                     {
                         finalRect.Y += height;
-                        if (finalRect.Y >= (num5 - 1d))
+                        if (finalRect.Y >= (arrangeHeight - 1d))
                         {
                             finalRect.X += width;
                             finalRect.Y = 0.0;
