@@ -16,8 +16,7 @@ namespace RenroTec
                 StringEscapeHandling = StringEscapeHandling.EscapeNonAscii
             };
 
-            T t = JsonConvert.DeserializeObject<T>(jsonText, jsonSettings);
-            return t;
+            return JsonConvert.DeserializeObject<T>(jsonText, jsonSettings);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace RenroTec
             this.Location = new Point(0, 0);
             // The working area leaves out the taskbar. A working area 1920 wide gives a size of
             // 1920x64. The height does not follow the screen.
-            this.Size = new Size(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width, Convert.ToInt32(64));
+            this.Size = new Size(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width, 64);
             this.BackColor = Colors.Black;
         }
 

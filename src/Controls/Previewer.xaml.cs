@@ -23,8 +23,6 @@ namespace RenroTec.Controls
 
         private void Previewer_Loaded(object sender, RoutedEventArgs e)
         {
-            var dataContext = this.DataContext;
-            
         }
 
         private void PhysicalViewer_Loaded(object sender, RoutedEventArgs e)

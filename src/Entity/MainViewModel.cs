@@ -416,8 +416,8 @@ namespace RenroTec.Entity
                 {
                     // The test tool is looked up only under the 32-bit Program Files folder; its
                     // folder is passed to the process as one quoted argument.
-                    string ledTester = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFilesX86);
-                    string testToolFolder = Path.Combine(ledTester, @"QueuingSystem\Clients\LedTester");
+                    string programFilesX86 = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFilesX86);
+                    string testToolFolder = Path.Combine(programFilesX86, @"QueuingSystem\Clients\LedTester");
                     string testToolPath = Path.Combine(testToolFolder, "LedTester.exe");
                     if (File.Exists(testToolPath))
                     {
